@@ -51,6 +51,7 @@ public class GUIManager : MonoBehaviour {
 		StoreScreen.SetActive(false);
 		OptionScreen.SetActive(false);
 		target = new Vector3 (0,carShowCase.transform.localPosition.y,carShowCase.transform.localPosition.z);
+		carIndex = 0;
 		Debug.Log (target);
 		Debug.Log (carShowCase.transform.localPosition);
 		int coins = PlayerPrefs.GetInt("Coins");
@@ -176,6 +177,9 @@ public class GUIManager : MonoBehaviour {
 		MainScreen.SetActive(false);
 	}
 	public void showMainScreen(){
+		MainScreen.SetActive(true);
+		StoreScreen.SetActive(false);
+		OptionScreen.SetActive(false);
 	}
 	public void showOptionScreen(){
 		OptionScreen.SetActive(true);
