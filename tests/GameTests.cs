@@ -300,14 +300,17 @@ public class GameTests {
 	public void RaceRestartsAndLeavesForTheMenus() {
 		Race(1);
 		var ui = Ui;
-		Run("tap 40 100");
+		Run("tap 860 100", "tap 40 100");
 		Assert.NotSame(ui, Ui);
+		Assert.Equal(1, Time.timeScale);
 		ui = Ui;
-		Assert.Contains("Ad: interstitial", Run("click Restart"));
+		Assert.Contains("Ad: interstitial", Run("tap 860 100", "click Restart"));
 		Assert.NotSame(ui, Ui);
+		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.Contains("Ad: interstitial", Run("tap 860 100", "click mainmenu"));
 		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

@@ -81,6 +81,7 @@ public class InGameUiManager : MonoBehaviour {
 	public void mainmenu(){
 	
 		GoogleMobileAdsImplement.Instance.ShowInterstitial ();
+		Time.timeScale = 1;
 		Application.LoadLevel("mainMenu");
 	}
 	public void next(){
@@ -187,6 +188,7 @@ else{
 	}
 
 	public void restart(){
+		Time.timeScale = 1;
 		Application.LoadLevel (Application.loadedLevel);
 		GoogleMobileAdsImplement.Instance.ShowInterstitial ();
 	}

@@ -167,7 +167,7 @@ public class finishScript : MonoBehaviour {
                 }
                 isFinishC = true;
                 PlayerPrefs.Save();
-                Coins = 750;
+                Coins = 600;
 
             }
             if(LevelSelect.levelIndex == 5)
@@ -188,7 +188,7 @@ public class finishScript : MonoBehaviour {
                 }
                 isFinishC = true;
                 PlayerPrefs.Save();
-                Coins = 1000;
+                Coins = 600;
 
             }
             if (LevelSelect.levelIndex == 6)
@@ -208,7 +208,7 @@ public class finishScript : MonoBehaviour {
                     isFinishB = true;
                 }
                 isFinishC = true;
-                Coins = 1000;
+                Coins = 600;
                 PlayerPrefs.Save();
 
             }
@@ -230,7 +230,7 @@ public class finishScript : MonoBehaviour {
                    
                 }
                 isFinishC = true;
-                Coins = 1000;
+                Coins = 600;
                 PlayerPrefs.Save();
             }
             if (LevelSelect.levelIndex == 8)
@@ -250,7 +250,7 @@ public class finishScript : MonoBehaviour {
                     isFinishB = true;
                 }
                 isFinishC = true;
-                Coins = 1000;
+                Coins = 600;
                 PlayerPrefs.Save();
 
             }

@@ -50,6 +50,7 @@ public class restart : MonoBehaviour {
 
 		if(GUI.Button(new Rect(10,35,35,40),"",restartstyle)) 
 		{
+			Time.timeScale = 1;
 			Application.LoadLevel(Application.loadedLevel);
 		}
 
