@@ -54,13 +54,6 @@ public class GUIManager : MonoBehaviour {
 		carIndex = 0;
 		Debug.Log (target);
 		Debug.Log (carShowCase.transform.localPosition);
-		int coins = PlayerPrefs.GetInt("Coins");
-		int level = PlayerPrefs.GetInt("Level");
-		int Car1 = PlayerPrefs.GetInt("Car1");
-		int Car2 = PlayerPrefs.GetInt("Car2");
-		int Car3 = PlayerPrefs.GetInt("Car3");
-		int Car4 = PlayerPrefs.GetInt("Car4");
-		int Car5 = PlayerPrefs.GetInt("Car5");
 		// A missing key reads as 0, so on first launch the shown level becomes 1.
 		if(PlayerPrefs.GetInt("Level")==0){
 			PlayerPrefs.SetInt("Level",PlayerPrefs.GetInt("Level")+1);

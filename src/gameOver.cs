@@ -4,7 +4,6 @@ public class gameOver : MonoBehaviour {
     // Use this for initialization
     void Start () {
 
-       int adv= PlayerPrefs.GetInt("AdsCounter");
         Debug.Log(PlayerPrefs.GetInt("AdsCounter"));
 
     }

@@ -26,9 +26,8 @@ public class restart : MonoBehaviour {
 
 	public virtual void Start () 
 	{
-		bool b = true;
 		// Music starts only if sound is enabled at start.
-		if(ses == b)
+		if(ses)
 		{
 			soundStyle.normal.background = (Texture2D)sound;
 			audio.loop = true;
