@@ -61,50 +61,50 @@ public class LevelSelect : MonoBehaviour {
 		if (control2 == 1) {
 			kilit2.SetActive(false);
 		} else {
-			level2object.GetComponent<Button>().enabled = false;
+			level2object.enabled = false;
 		}
 		if (control3 == 1) {
 			kilit3.SetActive(false);
 		} else {
-			level3object.GetComponent<Button>().enabled = false;
+			level3object.enabled = false;
 		}
 		if (control4 == 1) {
 			kilit4.SetActive(false);
 		} else {
-			level4object.GetComponent<Button>().enabled = false;
+			level4object.enabled = false;
 		}
 		if (control5 == 1) {
 			kilit5.SetActive(false);
 		} else {
-			level5object.GetComponent<Button>().enabled = false;
+			level5object.enabled = false;
 		}
 		if (control6 == 1) {
 			kilit6.SetActive(false);
 		} else {
-			level6object.GetComponent<Button>().enabled = false;
+			level6object.enabled = false;
 		}
 		if (control7 == 1) {
 			kilit7.SetActive(false);
 		} else {
-			level7object.GetComponent<Button>().enabled = false;
+			level7object.enabled = false;
 		}
 
 		if (control8 == 1) {
 			kilit8.SetActive(false);
 		} else {
-			level8object.GetComponent<Button>().enabled = false;
+			level8object.enabled = false;
 		}
 
 		if (control9 == 1) {
 			kilit9.SetActive(false);
 		} else {
-			level9object.GetComponent<Button>().enabled = false;
+			level9object.enabled = false;
 		}
 
 		if (control10 == 1) {
 			kilit10.SetActive(false);
 		} else {
-			level10object.GetComponent<Button>().enabled = false;
+			level10object.enabled = false;
 		}
 	}
 
