@@ -66,7 +66,7 @@ public class GUIManager : MonoBehaviour {
 		// showPreviouscar match once a slide ends. Presses during a slide match no branch and are
 		// ignored.
 		carShowCase.transform.localPosition = Vector3.MoveTowards (carShowCase.transform.localPosition, target, speed);
-		BackwordandforwardButton ();
+		BackwardandforwardButton ();
 		checkIfCarUnlockOrNot ();
 	}
 	/// <summary>
@@ -151,7 +151,7 @@ public class GUIManager : MonoBehaviour {
 			}
 		}
 	}
-	void BackwordandforwardButton(){
+	void BackwardandforwardButton(){
 		if (carShowCase.transform.localPosition.x >= 5200) {
 			next.SetActive(false);
 		} else {

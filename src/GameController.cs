@@ -46,14 +46,14 @@ public class GameController : MonoBehaviour {
 		Debug.Log ("GameOverScreen");
 		GameOverPopUp.SetActive (true);
 		PlayerPrefs.SetInt ("AdsCounter", PlayerPrefs.GetInt ("AdsCounter") + 1);
-		ShowGameOverAdds ();
+		ShowGameOverAds ();
 	}
 
 	/// <summary>
 	/// The saved count persists across sessions. Interstitials show on the 2nd and 4th game over
 	/// and a Unity ad on the 6th, then the count resets to 0 so the cycle repeats.
 	/// </summary>
-	void ShowGameOverAdds(){
+	void ShowGameOverAds(){
 		if (PlayerPrefs.GetInt ("AdsCounter") == 2) {
 			Debug.Log ("AdsCounter is 1");
 			GoogleMobileAdsImplement.Instance.ShowInterstitial ();

@@ -47,7 +47,7 @@ public class InGameUiManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	}
-	public void LevelFininhedScreen(){
+	public void LevelFinishedScreen(){
 		// Screens A and B follow their finishScript flags independently, so both or neither may
 		// show.
 		if (finishScript.instance.isFinishA) {

@@ -262,7 +262,7 @@ public class finishScript : MonoBehaviour {
             }
 
             // Runs for every index, including those without a branch.
-            InGameUiManager.instance.LevelFininhedScreen();
+            InGameUiManager.instance.LevelFinishedScreen();
 
         }
     }
