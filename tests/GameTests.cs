@@ -8,8 +8,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job, played through the host's scenes as a player would, from empty PlayerPrefs
-/// and the main menu.
+/// The player's actions, each played through the host's scenes as a player would, from empty
+/// PlayerPrefs and the main menu.
 /// </summary>
 public class GameTests {
 	readonly StringWriter output = new StringWriter();
